@@ -35,12 +35,11 @@ namespace MvcApplication2.Controllers
             string actionMsg = "";
 
             string todt, fromdt;
-            // The range runs from 30 days before now up to now, as MM/dd/yyyy text. DateTime.Now
-            // is read twice, so the two ends come from separate clock reads.
-            DateTime date = DateTime.Now;
+            // The range runs from 30 days before now up to now, as MM/dd/yyyy text.
+            DateTime now = DateTime.Now, date = now;
             date = date.AddDays(-30);
             fromdt = date.ToString("MM/dd/yyyy");
-            date = DateTime.Now;
+            date = now;
             todt = date.ToString("MM/dd/yyyy");
 
             try
