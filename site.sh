@@ -3,7 +3,8 @@
 # "./site.sh test" waits until the site answers, runs the tests against it, then stops it.
 set -euo pipefail
 cd "$(dirname "$0")"
-root=$PWD/src port=${PORT:-8080} run=/tmp/mvcapplication2-${PORT:-8080}
+root=$PWD/src port=${PORT:-8080}
+fcgi=$((port + 1)) run=/tmp/mvcapplication2-$port
 dotnet build tests -v q -nologo
 mkdir -p "$run"
 cat > "$run/nginx.conf" <<CONF
@@ -16,7 +17,7 @@ http {
         listen 127.0.0.1:$port;
         root $root;
         location / {
-            fastcgi_pass 127.0.0.1:$((port + 1));
+            fastcgi_pass 127.0.0.1:$fcgi;
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
@@ -24,7 +25,7 @@ http {
     }
 }
 CONF
-fastcgi-mono-server4 /applications=/:$root/ /socket=tcp:127.0.0.1:$((port + 1)) > "$run/mono.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:$root/ /socket=tcp:127.0.0.1:$fcgi > "$run/mono.log" 2>&1 &
 mono=$!
 nginx -c "$run/nginx.conf" -g "daemon off;" &
 web=$!
