@@ -58,6 +58,16 @@ namespace MvcApplication2.Tests
         }
 
         [Fact]
+        public async Task ShowReportReleasesItsReportJob()
+        {
+            for (int i = 0; i <= CrystalDecisions.CrystalReports.Engine.ReportDocument.JobLimit; i++)
+            {
+                HttpResponseMessage response = await SiteTests.Client.GetAsync("Home/ShowReport");
+                Assert.Equal("application/pdf", response.Content.Headers.ContentType.MediaType);
+            }
+        }
+
+        [Fact]
         public async Task ShowReportWithoutTheTemplateAnswersStatusMinus2()
         {
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/App_Data/generic.rpt");

@@ -47,31 +47,33 @@ namespace MvcApplication2.Controllers
                 if (status)
                 {
                     //Create crystal report and set data source and parameters
-                    ReportDocument crystalreport = new ReportDocument();
-                    // Loads the .rpt file from disk under App_Data, not the embedded resource
-                    // wrapped by generic.
-                    string rptPath = System.Web.HttpContext.Current.Server.MapPath("~/")
-                        + "App_Data//" + reportname;
+                    using (ReportDocument crystalreport = new ReportDocument())
+                    {
+                        // Loads the .rpt file from disk under App_Data, not the embedded resource
+                        // wrapped by generic.
+                        string rptPath = System.Web.HttpContext.Current.Server.MapPath("~/")
+                            + "App_Data//" + reportname;
 
-                    //My data object to set to report
-                    var data = this.GetStudents();
+                        //My data object to set to report
+                        var data = this.GetStudents();
 
-                    //Load the report
-                    crystalreport.Load(rptPath);
-                    // Binds data only when it is a non-null list. A null or string result leaves
-                    // the template's own data source in place.
-                    if (data != null && data.GetType().ToString() != "System.String")
-                        crystalreport.SetDataSource(data);
-                    // Parameters are set after Load, because Load reads their definitions from the
-                    // template.
-                    if (!string.IsNullOrEmpty(fromdt))
-                        crystalreport.SetParameterValue("fromDate", fromdt);
-                    if (!string.IsNullOrEmpty(todt))
-                        crystalreport.SetParameterValue("toDate", todt);
+                        //Load the report
+                        crystalreport.Load(rptPath);
+                        // Binds data only when it is a non-null list. A null or string result leaves
+                        // the template's own data source in place.
+                        if (data != null && data.GetType().ToString() != "System.String")
+                            crystalreport.SetDataSource(data);
+                        // Parameters are set after Load, because Load reads their definitions from the
+                        // template.
+                        if (!string.IsNullOrEmpty(fromdt))
+                            crystalreport.SetParameterValue("fromDate", fromdt);
+                        if (!string.IsNullOrEmpty(todt))
+                            crystalreport.SetParameterValue("toDate", todt);
 
-                    //Export the results out to browser
-                    crystalreport.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat,
-                        System.Web.HttpContext.Current.Response, false, "crReport");
+                        //Export the results out to browser
+                        crystalreport.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat,
+                            System.Web.HttpContext.Current.Response, false, "crReport");
+                    }
                 }
                 else
                 {

@@ -1,11 +1,13 @@
 // Stand-in for the Crystal Reports runtime, which can't be had here: only the members that
 // MvcApplication2 calls. A template is a text file with one "section", "parameter" or "field"
-// line per name; the export renders the parameter values and the data rows as a PDF.
+// line per name; the export renders the parameter values and the data rows as a PDF. Like the
+// runtime, each loaded report holds one of a limited number of jobs until it is disposed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Threading;
 using System.Web;
 using CrystalDecisions.Shared;
 using UglyToad.PdfPig.Content;
@@ -80,6 +82,10 @@ namespace CrystalDecisions.CrystalReports.Engine
     {
         private readonly List<string> fields = new List<string>();
         private IEnumerable rows = new object[0];
+        private static int jobs;
+        private bool open;
+
+        public const int JobLimit = 75;
 
         public ReportDefinition ReportDefinition { get; } = new ReportDefinition();
         public DataDefinition DataDefinition { get; } = new DataDefinition();
@@ -93,6 +99,12 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             using (template)
             {
+                if (Interlocked.Increment(ref jobs) > JobLimit)
+                {
+                    Interlocked.Decrement(ref jobs);
+                    throw new InvalidOperationException("All " + JobLimit + " report jobs are held by reports that were not disposed");
+                }
+                open = true;
                 string line;
                 while ((line = template.ReadLine()) != null)
                 {
@@ -105,6 +117,16 @@ namespace CrystalDecisions.CrystalReports.Engine
                         fields.Add(parts[1]);
                 }
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && open)
+            {
+                open = false;
+                Interlocked.Decrement(ref jobs);
+            }
+            base.Dispose(disposing);
         }
 
         public void SetDataSource(IEnumerable data)
