@@ -36,11 +36,9 @@ namespace MvcApplication2.Controllers
 
             string todt, fromdt;
             // The range runs from 30 days before now up to now, as MM/dd/yyyy text.
-            DateTime now = DateTime.Now, date = now;
-            date = date.AddDays(-30);
-            fromdt = date.ToString("MM/dd/yyyy");
-            date = now;
-            todt = date.ToString("MM/dd/yyyy");
+            DateTime now = DateTime.Now;
+            fromdt = now.AddDays(-30).ToString("MM/dd/yyyy");
+            todt = now.ToString("MM/dd/yyyy");
 
             try
             {
