@@ -71,8 +71,7 @@ namespace MvcApplication2.App_Data
         public virtual String GetCustomizedCacheKey(RequestContext request)
         {
             // Returns null, so no customized cache key is supplied.
-            String key = null;
-            return key;
+            return null;
         }
     }
 }
